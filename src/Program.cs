@@ -8,10 +8,10 @@ namespace ConsoleApp1
     {
         static void Main(string[] args)
         {
-            Program aa = new Program();
+            Program program = new Program();
             // Prints e.g. "True|microsoft corporation,Virtual Machine", with the bool as "True" or
             // "False".
-            Console.Write((aa.IsRunningInVM().ToString() + "|" + aa.GetEnvironmentName()));
+            Console.Write((program.IsRunningInVM().ToString() + "|" + program.GetEnvironmentName()));
         }
 
         private bool IsRunningInVM()
