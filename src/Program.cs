@@ -11,7 +11,7 @@ namespace ConsoleApp1
             Program program = new Program();
             // Prints e.g. "True|microsoft corporation,Virtual Machine", with the bool as "True" or
             // "False".
-            Console.Write((program.IsRunningInVM().ToString() + "|" + program.GetEnvironmentName()));
+            Console.Write(program.IsRunningInVM().ToString() + "|" + program.GetEnvironmentName());
         }
 
         private bool IsRunningInVM()
@@ -31,7 +31,7 @@ namespace ConsoleApp1
                             if ((manufacturer == "microsoft corporation" && item["Model"].ToString().ToUpperInvariant().Contains("VIRTUAL"))
                             || manufacturer.Contains("vmware")
                             || item["Model"].ToString() == "VirtualBox"
-                            || (item["Model"].ToString().ToLower()).Contains("parallels")
+                            || item["Model"].ToString().ToLower().Contains("parallels")
                             || manufacturer.Contains("parallels"))
                                 return true;
                         }
